@@ -138,10 +138,11 @@ namespace RuskieJajka.Tests
             Assert.False(Gra.Get<bool>("isGameStarted"));
             Assert.Contains("store page", output.ToString());
 
+            bool isMute = Gra.Get<bool>("isMute");
             Gra.NewGame();
             Gra.Tap(740, 150);
             Assert.False(Gra.Get<bool>("isGameStarted"));
-            Assert.False(Gra.Get<bool>("isMute"));
+            Assert.Equal(isMute, Gra.Get<bool>("isMute"));
          }
          finally
          {
