@@ -151,8 +151,8 @@ namespace RuskieJajka
 
       private bool DoesTapRoundButton(Vector2 ButtonNav, Vector2 TapNav, float Radius)
       {
-         float distX = (float)Math.Abs(ButtonNav.X - TapNav.X);
-         float distY = (float)Math.Abs(ButtonNav.Y - TapNav.Y);
+         float distX = Math.Abs(ButtonNav.X - TapNav.X);
+         float distY = Math.Abs(ButtonNav.Y - TapNav.Y);
 
          if (Radius * Radius >= distX * distX + distY * distY)
          {
@@ -175,7 +175,7 @@ namespace RuskieJajka
                {
                   for (int key = 0; key < 4; key++)
                   {
-                     if (DoesTapRoundButton(buttonDownNav[key], new Vector2(gestureSample.Position.X, gestureSample.Position.Y), buttonDownRadius))
+                     if (DoesTapRoundButton(buttonDownNav[key], gestureSample.Position, buttonDownRadius))
                      {
                         wolfStatus = key;
                         key = 4;
